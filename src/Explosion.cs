@@ -1,0 +1,27 @@
+using System.Collections;
+using Rooster;
+using UnityEngine;
+
+public class Explosion : MonoBase
+{
+	public float time;
+
+	/// <summary>
+	/// Runs every time the object is taken from the pool, so each reuse gets its own timer.
+	/// </summary>
+	private void OnEnable()
+	{
+		StartCoroutine("DestroyBullet");
+	}
+
+	private void OnDisable()
+	{
+	}
+
+	private IEnumerator DestroyBullet()
+	{
+		// Returns itself to the pool after `time` seconds.
+		yield return new WaitForSeconds(time);
+		PoolUtils.Despawn(transform);
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using PathologicalGames;
+
+namespace Rooster
+{
+    /// <summary>
+    /// Every call goes to the single pool keyed "Pools", which must already be registered with
+    /// PoolManager.
+    /// </summary>
+    public static class PoolUtils
+    {
+        public const string POOL_KEY = "Pools";
+
+
+        public static T Spawn<T>(Transform transform, Vector3 position, Quaternion rotation) where T : Component
+        {
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
+            T t = _transform.GetComponent<T>();
+            return t;
+        }
+
+        public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
+        {
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            T t = _transform.GetComponent<T>();
+            return t;
+        }
+
+        public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation)
+        {
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            return _transform;
+        }
+
+        public static Transform Spawn(Transform transform, Vector3 position, Quaternion rotation)
+        {
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
+            return _transform;
+        }
+
+        /// <summary>
+        /// Inactive objects are skipped, so despawning something already despawned is a no-op
+        /// instead of a pool error.
+        /// </summary>
+        public static void Despawn(Transform transform)
+        {
+            if (transform.gameObject.activeSelf)
+            {
+                PoolManager.Pools[POOL_KEY].Despawn(transform);
+            }
+        }
+
+        /// <summary>
+        /// The same active check applies; time is the delay before the pool takes the object back.
+        /// </summary>
+        public static void Despawn(Transform transform, float time)
+        {
+            if (transform.gameObject.activeSelf)
+            {
+                PoolManager.Pools[POOL_KEY].Despawn(transform, time);
+            }
+        }
+    }
+}
