@@ -118,10 +118,9 @@ public class RenbeDorFB : MonoBehaviour
 
     public void ShareFB(System.Action<FBActionCallBack> callback = null)
     {
-        // PostFeed reassigns the same callback, so the one passed here is the one that gets the
-        // result.
+        // The callback is handed on to PostFeed, which keeps it for the result.
         this.callback = callback;
-        RenbeDorFB.Instance.PostFeed("I'm playing Color Hit, a great free game! Join me in this app.", "", "This is a game that you can play and have fun everywhere with your friends!", "http://games.example/colorhit", "http://media.example/ColorHitShareLinkImage.png");
+        RenbeDorFB.Instance.PostFeed("I'm playing Color Hit, a great free game! Join me in this app.", "", "This is a game that you can play and have fun everywhere with your friends!", "http://games.example/colorhit", "http://media.example/ColorHitShareLinkImage.png", callback);
     }
 
     #endregion

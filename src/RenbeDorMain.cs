@@ -89,7 +89,7 @@ public class RenbeDorMain : MonoBehaviour
     {        
         if (Input.GetKeyDown(KeyCode.Escape) && RenbeDorContext.showNewGameOnQuit == 1)
         {      
-           
+            ShowFullAds(RenbeDorContext.url_quit_game_image, RenbeDorContext.url_quit_game_download);
         }
     }
 

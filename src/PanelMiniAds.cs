@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PanelMiniAds : MonoBehaviour
+{
+	public void DestroySelf()
+	{
+		Object.Destroy(this);
+	}
+}
