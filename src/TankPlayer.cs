@@ -35,7 +35,8 @@ public class TankPlayer : MonoBehaviour
 	{
 		this.direction = direction;
 		transform.localRotation = Quaternion.Euler(0f, 0f, new float[] { 90f, -90f, 0f, 180f }[direction]);
-		transform.Translate(new Vector2[] { Vector2.left, Vector2.right, Vector2.up, Vector2.down }[direction] * step);
+		// Moved in world space: the turn above must not change where the step goes.
+		transform.position += (Vector3)(new Vector2[] { Vector2.left, Vector2.right, Vector2.up, Vector2.down }[direction] * step);
 	}
 
 	public void Fire()

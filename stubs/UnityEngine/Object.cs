@@ -98,9 +98,9 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
-			bool was = activeInHierarchy;
+			if (!value && activeInHierarchy) Engine.Activate(this, false);
 			active = value;
-			if (was != activeInHierarchy) Engine.Activate(this, value);
+			if (value && activeInHierarchy) Engine.Activate(this, true);
 		}
 
 		public T AddComponent<T>() where T : Component
