@@ -27,8 +27,6 @@ namespace UnityEngine
 
 		public static bool QuitCalled { get; internal set; }
 
-		public static double Time { get { return Engine.time; } }
-
 		public static void SetScreen(int width, int height, ScreenOrientation orientation)
 		{
 			Screen.width = width;

@@ -216,16 +216,14 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed class WaitForFixedUpdate { }
 
 	public class Collision2D { }
 
@@ -245,8 +243,6 @@ namespace UnityEngine
 	[System.AttributeUsage(System.AttributeTargets.Field)]
 	public class HeaderAttribute : System.Attribute
 	{
-		public readonly string header;
-
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { values.Remove(key); }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	// A key the host presses is down, held and up for the one frame that follows.
 	public static class Input
