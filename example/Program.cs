@@ -46,6 +46,13 @@ public static class Scenes
 		return go.transform;
 	}
 
+	// Bullets and bonuses pass through what they meet and are told of it.
+	static Transform Trigger(Transform prefab)
+	{
+		prefab.GetComponent<BoxCollider2D>().isTrigger = true;
+		return prefab;
+	}
+
 	static SpawnTank SpawnPoint(string name, string tag, float x, float y)
 	{
 		GameObject go = Make(name, tag, x, y);
@@ -66,14 +73,15 @@ public static class Scenes
 		joyStick.buttonDown = Add<tk2dButton>(Make("Down", "Untagged", 0, -3.2f, joyStick.transform));
 		joyStick.buttonLeft = Add<tk2dButton>(Make("Left", "Untagged", -0.2f, -3, joyStick.transform));
 		joyStick.buttonRight = Add<tk2dButton>(Make("Right", "Untagged", 0.2f, -3, joyStick.transform));
+		joyStick.buttonFire = Add<tk2dButton>(Make("Fire", "Untagged", 1.6f, -3, joyStick.transform));
 
 		var pool = Add<SpawnPool>(Make("Pools", "Untagged", 0, 0));
-		pool.prefabs.Add(Prefab<BulletPlayer>("BulletPlayer", "BulletPlayer", 0.15f));
-		pool.prefabs.Add(Prefab<BulletEnemy>("BulletEnemy", "BulletEnemy", 0.15f));
+		pool.prefabs.Add(Trigger(Prefab<BulletPlayer>("BulletPlayer", "BulletPlayer", 0.15f)));
+		pool.prefabs.Add(Trigger(Prefab<BulletEnemy>("BulletEnemy", "BulletEnemy", 0.15f)));
 		pool.prefabs.Add(Prefab<Explosion>("HitBullet", "Untagged", 0, e => e.time = 0.3f));
 		pool.prefabs.Add(Prefab<Explosion>("BirdDestroy", "Untagged", 0, e => e.time = 1f));
 		foreach (string bonus in new[] { "Bomb", "Clock", "Gun", "Life", "ProtectCastle", "ProtectTank", "Ship", "Star" })
-			pool.prefabs.Add(Prefab<Bonus>("[Bonus]" + bonus, "Bonus", 0.3f, b => b.time = 10f));
+			pool.prefabs.Add(Trigger(Prefab<Bonus>("[Bonus]" + bonus, "Bonus", 0.3f, b => b.time = 10f)));
 
 		// One enemy prefab a group; the level's 20 tanks are 8, 5, 4, 2 and 1 of them, and group 3 carries a bonus.
 		var level = Add<LevelManager>(Make("LevelManager", "Untagged", 0, 0));
@@ -87,6 +95,7 @@ public static class Scenes
 				t.hp = group / 2 + 1;
 				t.speed = 0.2f + 0.05f * group;
 				t.isBonus = group == 2;
+				t.gameObject.AddComponent<Rigidbody2D>();
 			}).GetComponent<TankEnemy>();
 			level.tanks.AddRange(Enumerable.Repeat(tank, count[group]));
 		}
@@ -96,7 +105,7 @@ public static class Scenes
 
 		var game = Add<GameManager>(Make("GameManager", "Untagged", 0, 0));
 		game.spawnTankPlayer = SpawnPoint("SpawnTankPlayer", "Untagged", -0.8f, -2.2f);
-		game.tankPlayerPref = Prefab<TankPlayer>("TankPlayer", "Player", 0.3f).gameObject;
+		game.tankPlayerPref = Prefab<TankPlayer>("TankPlayer", "Player", 0.3f, p => p.gameObject.AddComponent<Rigidbody2D>()).gameObject;
 		game.gridEnemy = Add<UIGrid>(Make("GridEnemy", "Untagged", 2.8f, 2.2f));
 		game.gridEnemy.cellWidth = game.gridEnemy.cellHeight = 0.2f;
 		game.gridEnemy.maxPerLine = 2;

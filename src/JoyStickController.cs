@@ -26,6 +26,11 @@ public class JoyStickController : Rooster.SingletonGame<JoyStickController> {
 	/// The right control
 	/// </summary>
 	public tk2dButton buttonRight;
+
+	/// <summary>
+	/// The fire control
+	/// </summary>
+	public tk2dButton buttonFire;
 	
 	/// <summary>
 	/// Action when press control up
@@ -46,6 +51,11 @@ public class JoyStickController : Rooster.SingletonGame<JoyStickController> {
 	/// Action when press control Right
 	/// </summary>
 	public Action OnActionRight;
+
+	/// <summary>
+	/// Action when press control Fire
+	/// </summary>
+	public Action OnActionFire;
     
 	/// <summary>
 	/// Determines if button on joystick is ative
@@ -58,6 +68,7 @@ public class JoyStickController : Rooster.SingletonGame<JoyStickController> {
 		buttonDown.ButtonDownEvent += this.OnClickDown;
 		buttonLeft.ButtonDownEvent += this.OnClickLeft;
 		buttonRight.ButtonDownEvent += this.OnClickRight;
+		buttonFire.ButtonDownEvent += this.OnClickFire;
 		// Presses are ignored until the button events are wired here, and StopJoyStick can switch
 		// them off again later.
 		IsActive = true;
@@ -103,6 +114,16 @@ public class JoyStickController : Rooster.SingletonGame<JoyStickController> {
 		}
 		if(OnActionUp != null){
 			OnActionUp();
+		}
+	}
+	
+	private void OnClickFire (tk2dButton source)
+	{
+		if(!IsActive){
+			return;
+		}
+		if(OnActionFire != null){
+			OnActionFire();
 		}
 	}
 	

@@ -113,7 +113,7 @@ public class RenbeDorFB : MonoBehaviour
         this.callback = callback;
         // Sent with no recipient filter and no extra data, so the SDK's friend selector picks the
         // recipients.
-        Facebook.Unity.FB.AppRequest(FBUtilSettings.FriendSelectorTitle, null, null, null, null, null, FBUtilSettings.FriendSelectorMessage, HandleResult);
+        Facebook.Unity.FB.AppRequest(FBUtilSettings.FriendSelectorMessage, null, null, null, null, null, FBUtilSettings.FriendSelectorTitle, HandleResult);
     }
 
     public void ShareFB(System.Action<FBActionCallBack> callback = null)

@@ -29,6 +29,7 @@ public class TankPlayer : MonoBehaviour
 		JoyStickController.Instance.OnActionRight = delegate { Move(1); };
 		JoyStickController.Instance.OnActionUp = delegate { Move(2); };
 		JoyStickController.Instance.OnActionDown = delegate { Move(3); };
+		JoyStickController.Instance.OnActionFire = Fire;
 	}
 
 	private void Move(int direction)

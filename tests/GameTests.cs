@@ -57,7 +57,7 @@ public class GameTests
 			b.Press();
 			Assert.Equal((x, y), At(p.transform.position));
 			Assert.Equal(z, p.transform.localRotation.eulerAngles.z);
-			p.Fire();
+			js.buttonFire.Press();
 			BulletPlayer shot = Object.FindObjectsOfType<BulletPlayer>().Last();
 			Assert.Equal((x, y), At(shot.transform.position));
 			Assert.Equal(sprite, shot.GetComponent<tk2dSprite>().CurrentSpriteName);
@@ -65,6 +65,27 @@ public class GameTests
 		Host.Run(0.5f);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("BrickCastle").Length);
 		Assert.Equal(1f, Assert.Single(GameObject.FindGameObjectsWithTag("Stone")).transform.position.x);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TanksStopAtWalls()
+	{
+		Play.Battle();
+		Host.Run(1.04f);
+		TankPlayer p = GameManager.TankPlayer;
+		for (int i = 0; i < 12; i++)
+		{
+			JoyStickController.Instance.buttonLeft.Press();
+			Host.Frame();
+		}
+		Assert.Equal(-2.24, At(p.transform.position).Item1);
+		TankEnemy e = Object.FindObjectsOfType<TankEnemy>().First();
+		e.transform.position = new Vector3(2.2f, -2);
+		e.speed = 1;
+		Host.Run(0.6f);
+		// Stopped within a step of where the wall begins, at -2.35.
+		Assert.InRange(e.transform.position.y, -2.37f, -2.33f);
 		Assert.Empty(Host.Errors);
 	}
 

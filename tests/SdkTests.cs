@@ -45,8 +45,7 @@ public class SdkTests
 		fb.ShareFB(r => got = r);
 		Assert.Contains("http://games.example/colorhit", got.message);
 		fb.InviteFB(r => got = r);
-		Assert.Contains(FBUtilSettings.FriendSelectorTitle, got.message);
-		Assert.Contains(FBUtilSettings.FriendSelectorMessage, got.message);
+		Assert.Contains("\"message\":\"" + FBUtilSettings.FriendSelectorMessage + "\",\"title\":\"" + FBUtilSettings.FriendSelectorTitle + "\"", got.message);
 		fb.PostFeed("m", "n", "d", "http://l.example/", "http://p.example/", r => got = r);
 		Assert.StartsWith("Success Response:\n{\"link\":\"http://l.example/\",\"title\":\"d\",\"description\":\"m\"", got.message);
 		got = null;

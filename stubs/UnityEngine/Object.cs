@@ -227,12 +227,18 @@ namespace UnityEngine
 
 	public class Collision2D { }
 
-	public class Collider2D : Behaviour { }
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+	}
 
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = Vector2.one;
 	}
+
+	// Marks a body that solid colliders stop; it holds no physics of its own.
+	public class Rigidbody2D : Component { }
 
 	[System.AttributeUsage(System.AttributeTargets.Field)]
 	public class SerializeField : System.Attribute { }
