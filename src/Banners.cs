@@ -2,6 +2,9 @@ using UnityEngine;
 using StartApp;
 
 public class Banners : MonoBehaviour {
+    // Set once the screen is left: OnGUI runs several times a frame, and the key stays up for all of them.
+    bool leaving;
+
 	void Start () {
         StartAppWrapper.addBanner(StartAppWrapper.BannerType.STANDARD, StartAppWrapper.BannerPosition.BOTTOM);
         StartAppWrapper.addBanner(StartAppWrapper.BannerType.THREED, StartAppWrapper.BannerPosition.TOP);
@@ -28,8 +31,9 @@ public class Banners : MonoBehaviour {
 
         // The Escape key also triggers this, so the Android back key leaves the screen the same
         // way as the button.
-        if (GUI.Button(goBackRect, @"Back", goBackStyle) || Input.GetKeyUp(KeyCode.Escape))
+        if ((GUI.Button(goBackRect, @"Back", goBackStyle) || Input.GetKeyUp(KeyCode.Escape)) && !leaving)
         {
+            leaving = true;
             // Both banners are removed before loading scene 0, so neither one stays on screen over
             // the next scene.
             StartAppWrapper.removeBanner(StartAppWrapper.BannerPosition.TOP) ;

@@ -26,10 +26,10 @@ public class Bullet : MonoBase
 		trans = transform;
 		bulletSprite = GetComponent<tk2dSprite>();
 		collider = GetComponent<BoxCollider2D>();
-		// The hitbox is 0.26 by 0.15. It is swapped to 0.15 by 0.26 for horizontal travel so the
-		// long side follows the bullet's path.
-		boxDirUpDown = new Vector2(0.26f, 0.15f);
-		boxDirLeftRight = new Vector2(0.15f, 0.26f);
+		// The hitbox is 0.15 wide by 0.26 tall for vertical travel and 0.26 by 0.15 for horizontal
+		// travel, so the long side follows the bullet's path.
+		boxDirUpDown = new Vector2(0.15f, 0.26f);
+		boxDirLeftRight = new Vector2(0.26f, 0.15f);
 	}
 
 	public virtual void Start()

@@ -16,5 +16,6 @@ public class DownloadTexture : MonoBehaviour
         {
             callback(www.texture);
         }
+        www.Dispose();
     }
 }

@@ -85,22 +85,27 @@ public class RoosterCrossAdManager : Singleton<RoosterCrossAdManager>
                     {
                         if (!string.IsNullOrEmpty(allGameCallback.json))
                         {
-                            // This parse has no try block of its own, so a malformed catalogue
-                            // throws inside the callback.
-                            var rs2 = JsonUtils.ParserDataFromJsonString<Rooster.GameData.AllGameResponse>(allGameCallback.json);
-                            GameList = rs2.data.ToList();
-                            GameBanners = GameList.Where(d => d.adRoosterConfig.bannerShow).ToList();
+                            try
+                            {
+                                var rs2 = JsonUtils.ParserDataFromJsonString<Rooster.GameData.AllGameResponse>(allGameCallback.json);
+                                GameList = rs2.data.ToList();
+                                GameBanners = GameList.Where(d => d.adRoosterConfig.bannerShow).ToList();
 
-                            //BANNER
-                            if (AdRoosterSetting.displayType == 1)
-                            {
-                                // displayType 1 shuffles banners with random Guid keys; any other
-                                // value sorts by priority ascending.
-                                GameBanners = GameBanners.OrderBy(d => Guid.NewGuid()).ToList();
+                                //BANNER
+                                if (AdRoosterSetting.displayType == 1)
+                                {
+                                    // displayType 1 shuffles banners with random Guid keys; any other
+                                    // value sorts by priority ascending.
+                                    GameBanners = GameBanners.OrderBy(d => Guid.NewGuid()).ToList();
+                                }
+                                else
+                                {
+                                    GameBanners = GameBanners.OrderBy(d => d.priority).ToList();
+                                }
                             }
-                            else
+                            catch (Exception)
                             {
-                                GameBanners = GameBanners.OrderBy(d => d.priority).ToList();
+                                Debug.LogError("[FAIL] - Get HTTPData Failed");
                             }
                         }
                     });
@@ -109,12 +114,13 @@ public class RoosterCrossAdManager : Singleton<RoosterCrossAdManager>
                 catch (Exception)
                 {
                     Debug.LogError("[FAIL] No connect to server");
+                    SingletonGame<AdsManager>.Instance.LoadAds();
                 }
             }
             else
             {
-                // With an empty settings response, house ads are still loaded, but no catalogue is
-                // fetched.
+                // With an empty or unreadable settings response, house ads are still loaded, but no
+                // catalogue is fetched.
                 SingletonGame<AdsManager>.Instance.LoadAds();
             }
         });

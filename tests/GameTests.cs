@@ -62,8 +62,12 @@ public class GameTests
 			Assert.Equal((x, y), At(shot.transform.position));
 			Assert.Equal(sprite, shot.GetComponent<tk2dSprite>().CurrentSpriteName);
 		}
+		// A step left, so the shot up meets the stone at x = -1.
+		js.buttonLeft.Press();
+		js.buttonUp.Press();
+		js.buttonFire.Press();
 		Host.Run(0.5f);
-		Assert.Equal(3, GameObject.FindGameObjectsWithTag("BrickCastle").Length);
+		Assert.Equal(4, GameObject.FindGameObjectsWithTag("BrickCastle").Length);
 		Assert.Equal(1f, Assert.Single(GameObject.FindGameObjectsWithTag("Stone")).transform.position.x);
 		Assert.Empty(Host.Errors);
 	}
@@ -103,7 +107,7 @@ public class GameTests
 			Assert.Equal(At(at + Vector3.down + way[d] * 0.06f), At(b[1].transform.position));
 			foreach (Bullet x in b)
 			{
-				Assert.Equal(d < 2 ? new Vector2(0.15f, 0.26f) : new Vector2(0.26f, 0.15f), x.GetComponent<BoxCollider2D>().size);
+				Assert.Equal(d < 2 ? new Vector2(0.26f, 0.15f) : new Vector2(0.15f, 0.26f), x.GetComponent<BoxCollider2D>().size);
 				Assert.Equal("bullet/" + "2301"[d], x.GetComponent<tk2dSprite>().CurrentSpriteName);
 			}
 		}

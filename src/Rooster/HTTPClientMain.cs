@@ -32,6 +32,7 @@ namespace Rooster
             yield return www;
             // A failed request hands on an empty body.
             callback(new HTTPResponse() { json = string.IsNullOrEmpty(www.error) ? www.text : string.Empty });
+            www.Dispose();
         }
     }
 

@@ -76,6 +76,7 @@ namespace Rooster
             {
                 icon.mainTexture = www.texture;
             }
+            www.Dispose();
         }
 
         public void OnClickBack()

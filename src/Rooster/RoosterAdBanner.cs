@@ -15,17 +15,17 @@ namespace Rooster
         }
 
         /// <summary>
-        /// Waits until the banner list exists and ads are enabled, then starts rotating; it polls
-        /// every 0.5 s until the list arrives.
+        /// Waits until the banner list and this game's record exist, then starts rotating if ads are
+        /// enabled and there is a banner; it polls every 0.5 s until both arrive.
         /// </summary>
         IEnumerator CheckHasData()
         {
             while (true)
             {
                 yield return new WaitForSeconds(0.5f);
-                if (Singleton<RoosterCrossAdManager>.Instance.GameBanners != null)
+                if (Singleton<RoosterCrossAdManager>.Instance.GameBanners != null && Singleton<RoosterCrossAdManager>.Instance.Game != null)
                 {
-                    if (Singleton<RoosterCrossAdManager>.Instance.Game.gameSetting.showAds)
+                    if (Singleton<RoosterCrossAdManager>.Instance.Game.gameSetting.showAds && Singleton<RoosterCrossAdManager>.Instance.GameBanners.Count > 0)
                     {
                         // The stored index is reset, then advanced id times, so banner slot n
                         // starts n entries ahead of slot 0 and several slots show different

@@ -125,7 +125,7 @@ namespace UnityEngine
 	}
 
 	// Fetches the URL for real when made, so it is done before the coroutine that waits for it resumes.
-	public class WWW
+	public class WWW : System.IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 
@@ -157,6 +157,9 @@ namespace UnityEngine
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes); } }
+
+		// The body is read whole in the constructor, so nothing is left to release.
+		public void Dispose() { }
 	}
 
 	public class Texture : Object
