@@ -13,11 +13,11 @@ public class Banners : MonoBehaviour {
     void OnGUI()
     {
 
-        int squaryHeight = Screen.height / 5;
+        int fifthHeight = Screen.height / 5;
 
         // The back button spans the full width and sits in the middle fifth of the screen; on a
         // 1000 px tall screen it covers rows 400 to 600.
-        Rect goBackRect = new Rect(0, 2 * squaryHeight, Screen.width, squaryHeight);
+        Rect goBackRect = new Rect(0, 2 * fifthHeight, Screen.width, fifthHeight);
 
         GUIStyle goBackStyle = new GUIStyle(GUI.skin.button);
         if (Screen.orientation == ScreenOrientation.Portrait)

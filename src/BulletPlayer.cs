@@ -66,10 +66,10 @@ public class BulletPlayer : Bullet
 		}
 		else if (col.CompareTag("Enemy"))
 		{
-			TankEnemy component = col.GetComponent<TankEnemy>();
+			TankEnemy tankEnemy = col.GetComponent<TankEnemy>();
 			// Damage uses the current player tank's power, not the power it had when the bullet
 			// was fired.
-			component.UpdateHP(GameManager.TankPlayer.power);
+			tankEnemy.UpdateHP(GameManager.TankPlayer.power);
 			PoolUtils.Despawn(trans);
 			PoolUtils.Spawn("HitBullet", col.transform.position, Quaternion.identity);
 		}

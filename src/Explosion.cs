@@ -11,14 +11,14 @@ public class Explosion : MonoBase
 	/// </summary>
 	private void OnEnable()
 	{
-		StartCoroutine("DestroyBullet");
+		StartCoroutine("DestroyExplosion");
 	}
 
 	private void OnDisable()
 	{
 	}
 
-	private IEnumerator DestroyBullet()
+	private IEnumerator DestroyExplosion()
 	{
 		// Returns itself to the pool after `time` seconds.
 		yield return new WaitForSeconds(time);

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class LevelManager : SingletonGame<LevelManager>
 {
-    public List<Vector3> CasltePositions { get; set; }
+    public List<Vector3> CastlePositions { get; set; }
 
     public List<TankEnemy> tanks;
 
@@ -33,7 +33,7 @@ public class LevelManager : SingletonGame<LevelManager>
     private void Start()
     {
         // Collected once at start from the tagged castle brick parents.
-        CasltePositions = (from d in GameObject.FindGameObjectsWithTag("BrickCastleParent")
+        CastlePositions = (from d in GameObject.FindGameObjectsWithTag("BrickCastleParent")
                            select d.transform.position).ToList();
         SpawnTanks = (from d in Object.FindObjectsOfType<SpawnTank>()
                       where ((Component)d).tag == "SpawnTank"
@@ -130,11 +130,11 @@ public class LevelManager : SingletonGame<LevelManager>
 
     public void SpawnBonus()
     {
-        Transform transform = GameObject.FindGameObjectWithTag("LimitBegin").transform;
-        Transform transform2 = GameObject.FindGameObjectWithTag("LimitEnd").transform;
+        Transform limitBegin = GameObject.FindGameObjectWithTag("LimitBegin").transform;
+        Transform limitEnd = GameObject.FindGameObjectWithTag("LimitEnd").transform;
         // The bonus position is uniform inside the rectangle between the LimitBegin and LimitEnd
         // markers.
-        Vector3 position = new Vector3(Random.Range(transform.position.x, transform2.position.x), Random.Range(transform.position.y, transform2.position.y));
+        Vector3 position = new Vector3(Random.Range(limitBegin.position.x, limitEnd.position.x), Random.Range(limitBegin.position.y, limitEnd.position.y));
         Bonus bonus = PoolUtils.Spawn<Bonus>(this.bonusStrs[Random.Range(0, this.bonusStrs.Length)], position, Quaternion.identity);
         bonus.Action();
     }

@@ -69,15 +69,15 @@ public class PanelFullAds : MonoBehaviour
 		rectClose = new Rect(rectImage.x + rectImage.width - tCloseSize * 2f / 3f, rectImage.y - tCloseSize / 3f, tCloseSize, tCloseSize);
 		GUI.DrawTexture(rectImage, this.tImage);
 		GUI.DrawTexture(rectClose, this.tClose);
-		GUIStyle gUIStyle = new GUIStyle(GUI.skin.button);
-		gUIStyle.normal.background = null;
-		gUIStyle.hover.background = null;
+		GUIStyle buttonStyle = new GUIStyle(GUI.skin.button);
+		buttonStyle.normal.background = null;
+		buttonStyle.hover.background = null;
 		// The close button is tried first, so a touch where it overlaps the image closes the ad.
-		if (GUI.Button(rectClose, string.Empty, gUIStyle))
+		if (GUI.Button(rectClose, string.Empty, buttonStyle))
 		{
 			this.DestroySelf();
 		}
-		else if (GUI.Button(rectImage, string.Empty, gUIStyle))
+		else if (GUI.Button(rectImage, string.Empty, buttonStyle))
 		{
 			Application.OpenURL(this.url_download);
 			this.DestroySelf();

@@ -109,41 +109,41 @@ public class PanelPopupMessage : MonoBehaviour
 		GUI.DrawTexture(new Rect(0f, 0f, screenW, screenH), this.tFade);
 		GUI.DrawTexture(rectBg, this.tBg);
 		GUI.DrawTexture(rectClose, this.tClose);
-		GUIStyle gUIStyle = new GUIStyle(GUI.skin.button);
-		gUIStyle.normal.background = null;
-		gUIStyle.hover.background = null;
-		gUIStyle.font = font;
-		if (GUI.Button(rectClose, string.Empty, gUIStyle))
+		GUIStyle buttonStyle = new GUIStyle(GUI.skin.button);
+		buttonStyle.normal.background = null;
+		buttonStyle.hover.background = null;
+		buttonStyle.font = font;
+		if (GUI.Button(rectClose, string.Empty, buttonStyle))
 		{
 			this.DestroySelf();
 		}
-		GUIStyle gUIStyle2 = new GUIStyle(GUI.skin.label);
-		gUIStyle2.wordWrap = true;
-		gUIStyle2.alignment = TextAnchor.UpperCenter;
-		gUIStyle2.font = font;
+		GUIStyle titleStyle = new GUIStyle(GUI.skin.label);
+		titleStyle.wordWrap = true;
+		titleStyle.alignment = TextAnchor.UpperCenter;
+		titleStyle.font = font;
 		// Font sizes scale with the panel height against a base height of 320. A 648 px tall panel
 		// gives (int)(22 * 648 / 320) = 44.
-		gUIStyle2.fontSize = (int)(22f * rectBg.height / 320f);
-		GUI.Label(rectTitle, title, gUIStyle2);
-		GUIStyle gUIStyle3 = new GUIStyle(GUI.skin.label);
-		gUIStyle3.wordWrap = true;
-		gUIStyle3.alignment = TextAnchor.UpperLeft;
-		gUIStyle3.font = font;
-		gUIStyle3.fontSize = (int)(18f * rectBg.height / 320f);
+		titleStyle.fontSize = (int)(22f * rectBg.height / 320f);
+		GUI.Label(rectTitle, title, titleStyle);
+		GUIStyle contentStyle = new GUIStyle(GUI.skin.label);
+		contentStyle.wordWrap = true;
+		contentStyle.alignment = TextAnchor.UpperLeft;
+		contentStyle.font = font;
+		contentStyle.fontSize = (int)(18f * rectBg.height / 320f);
 		GUI.DrawTexture(rectBgInside, this.tBgInside);
-		GUI.Label(rectContent, message, gUIStyle3);
+		GUI.Label(rectContent, message, contentStyle);
 		// A link shorter than 3 characters means no download offer is shown. This throws if
 		// SetParams was never called, because url_download is then null.
 		if (this.url_download.Length >= 3)
 		{
 			this.DrawTexture(rectBtOK, this.tBtOK);
 			this.DrawTexture(rectBtCancel, this.tBtCancel);
-			if (GUI.Button(rectBtOK, string.Empty, gUIStyle))
+			if (GUI.Button(rectBtOK, string.Empty, buttonStyle))
 			{
 				Application.OpenURL(this.url_download);
 				this.DestroySelf();
 			}
-			if (GUI.Button(rectBtCancel, string.Empty, gUIStyle))
+			if (GUI.Button(rectBtCancel, string.Empty, buttonStyle))
 			{
 				this.DestroySelf();
 			}
@@ -155,13 +155,13 @@ public class PanelPopupMessage : MonoBehaviour
 			rectBgInside.height = rectBg.y + rectBg.height - rectBgInside.y - rectBg.height / 20f;
 			rectContent = new Rect(rectBgInside.x + rectBgInside.width / 30f, rectBgInside.y + rectBgInside.height / 30f, rectBgInside.width * 14f / 15f, rectBgInside.height * 14f / 15f);
 		}
-		GUIStyle gUIStyle4 = new GUIStyle(GUI.skin.button);
-		gUIStyle4.normal.background = null;
-		gUIStyle4.hover.background = null;
-		gUIStyle4.active.background = null;
+		GUIStyle screenButtonStyle = new GUIStyle(GUI.skin.button);
+		screenButtonStyle.normal.background = null;
+		screenButtonStyle.hover.background = null;
+		screenButtonStyle.active.background = null;
 		// Drawn last so it catches clicks over the whole screen that the panel's own buttons did
 		// not take, which keeps input from reaching whatever is behind the popup.
-		GUI.Button(new Rect(0f, 0f, screenW, screenH), string.Empty, gUIStyle4);
+		GUI.Button(new Rect(0f, 0f, screenW, screenH), string.Empty, screenButtonStyle);
 	}
 
 	public void SetParams(string title, string message, string url_download)
@@ -174,19 +174,19 @@ public class PanelPopupMessage : MonoBehaviour
 	private void DrawTexture(Rect rect, Texture2D texture)
 	{
 		// Fits the texture inside rect while keeping its aspect ratio, and centers it.
-		float num = rect.height * ((float)texture.width / (float)texture.height);
-		float num2;
-		if (num > rect.width)
+		float width = rect.height * ((float)texture.width / (float)texture.height);
+		float height;
+		if (width > rect.width)
 		{
-			num = rect.width;
-			num2 = num * ((float)texture.height / (float)texture.width);
+			width = rect.width;
+			height = width * ((float)texture.height / (float)texture.width);
 		}
 		else
 		{
-			num2 = rect.height;
-			num = num2 * ((float)texture.width / (float)texture.height);
+			height = rect.height;
+			width = height * ((float)texture.width / (float)texture.height);
 		}
-		GUI.DrawTexture(new Rect(rect.x + (rect.width - num) / 2f, rect.y + (rect.height - num2) / 2f, num, num2), texture);
+		GUI.DrawTexture(new Rect(rect.x + (rect.width - width) / 2f, rect.y + (rect.height - height) / 2f, width, height), texture);
 	}
 
 	private void DestroySelf()

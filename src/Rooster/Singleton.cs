@@ -37,10 +37,10 @@ namespace Rooster
         /// </summary>
         virtual public void Awake()
         {
-            T[] spawnQues = FindObjectsOfType<T>();
-            if (spawnQues.Length > 1)
+            T[] instances = FindObjectsOfType<T>();
+            if (instances.Length > 1)
             {
-                Destroy(spawnQues[1].gameObject);
+                Destroy(instances[1].gameObject);
             }
         }
 
