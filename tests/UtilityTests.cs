@@ -28,10 +28,10 @@ public class UtilityTests
 	{
 		Host.Clear();
 		Assert.Equal("02:05", StringUtils.ConvertSecondToTimer(3725));
-		var grid = CVSReader.SplitCsvGrid("id,\"b,\"\"c\"\"\",\r\n,d\r\ne,,f");
+		var grid = CSVReader.SplitCsvGrid("id,\"b,\"\"c\"\"\",\r\n,d\r\ne,,f");
 		Assert.Equal((4, 4), (grid.GetLength(0), grid.GetLength(1)));
 		Assert.Equal(("b,\"c\"", "", "d", "f", null), (grid[1, 0], grid[0, 1], grid[1, 1], grid[2, 2], grid[3, 0]));
-		CVSReader.DebugOutputGrid(grid);
+		CSVReader.DebugOutputGrid(grid);
 		Assert.Equal("id|b,\"c\"||\n|d||\ne||f|\n", Assert.Single(Host.Log));
 	}
 
@@ -52,9 +52,9 @@ public class UtilityTests
 		Host.Clear();
 		Host.AddResource("UI/Popup", Host.Prefab("Prefab"));
 		Transform parent = Scenes.Make("Parent", "Untagged", 1, 1).transform;
-		GameObject popup = PrefapUtils.LoadPrefab("UI/Popup", false, parent);
+		GameObject popup = PrefabUtils.LoadPrefab("UI/Popup", false, parent);
 		Assert.Equal(("Popup", parent, false), (popup.name, popup.transform.parent, popup.activeSelf));
-		Assert.True(PrefapUtils.LoadPrefab("UI/Popup", true, parent).activeSelf);
+		Assert.True(PrefabUtils.LoadPrefab("UI/Popup", true, parent).activeSelf);
 		PoolManager.Pools.Clear();
 		PoolUtils.Despawn(popup.transform);
 		Assert.False(popup.activeSelf);

@@ -19,16 +19,16 @@ namespace Rooster
             return t;
         }
 
-        public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
+        public static T Spawn<T>(string prefabName, Vector3 position, Quaternion rotation) where T : Component
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
             T t = _transform.GetComponent<T>();
             return t;
         }
 
-        public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation)
+        public static Transform Spawn(string prefabName, Vector3 position, Quaternion rotation)
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
             return _transform;
         }
 

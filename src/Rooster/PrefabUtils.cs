@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Rooster
 {
-    public class PrefapUtils
+    public class PrefabUtils
     {
         /// <summary>
         /// The clone is renamed to the last path segment, e.g. "UI/Popup" gives "Popup", dropping

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Rooster
 {
-    public class CVSReader
+    public class CSVReader
     {
         // outputs the content of a 2D array, useful for checking the importer
         public static void DebugOutputGrid(string[,] grid)
