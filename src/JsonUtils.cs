@@ -10,8 +10,7 @@ public class JsonUtils
     public static T ParserDataFromTxtFile<T>(string from_file_txt)
     {
         UnityEngine.TextAsset inputFile = UnityEngine.Resources.Load(from_file_txt, typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
-        T inputDataObj = JsonReader.Deserialize<T>(inputFile.text);
-        return inputDataObj;
+        return JsonReader.Deserialize<T>(inputFile.text);
     }
 
     public static String ExportDataString<T>(T inputDataObj)
@@ -24,8 +23,7 @@ public class JsonUtils
     /// </summary>
     public static T ParserDataFromJsonString<T>(string json)
     {
-        var rs = JsonReader.Deserialize<T>(json);
-        return rs;
+        return JsonReader.Deserialize<T>(json);
     }
 
     public static string ParserContentDataToText(string txtFile)

@@ -36,7 +36,7 @@ public class LevelManager : SingletonGame<LevelManager>
         CastlePositions = (from d in GameObject.FindGameObjectsWithTag("BrickCastleParent")
                            select d.transform.position).ToList();
         SpawnTanks = (from d in Object.FindObjectsOfType<SpawnTank>()
-                      where ((Component)d).tag == "SpawnTank"
+                      where d.tag == "SpawnTank"
                       select d).ToList();
         // Reversed so removing from the end hides the counter icons in reverse scene-search order.
         NumEnemies = GameObject.FindGameObjectsWithTag("NumEnemy").ToList();
@@ -63,7 +63,7 @@ public class LevelManager : SingletonGame<LevelManager>
             // be at least that long.
             SpawnTanks[i].ShowAppear(20 - NumEnemies.Count, i, delegate (int[] arr)
             {
-                TankEnemy tankEnemy = PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
+                PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
             });
             UpdateNumEnemy();
         }
@@ -74,7 +74,7 @@ public class LevelManager : SingletonGame<LevelManager>
             int rnd = Random.Range(0, this.SpawnTanks.Count);
             SpawnTanks[rnd].ShowAppear(20 - NumEnemies.Count, rnd, delegate (int[] arr)
             {
-                TankEnemy tankEnemy = PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
+                PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
             });
             UpdateNumEnemy();
         });
@@ -93,7 +93,7 @@ public class LevelManager : SingletonGame<LevelManager>
         {
             SpawnTanks[i].ShowAppear(20 - NumEnemies.Count, i, delegate (int[] arr)
             {
-                TankEnemy tankEnemy = PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
+                PoolUtils.Spawn<TankEnemy>(tanks[arr[0]].transform, SpawnTanks[arr[1]].transform.position, Quaternion.identity);
             });
             UpdateNumEnemy();
         }

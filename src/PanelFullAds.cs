@@ -28,8 +28,8 @@ public class PanelFullAds : MonoBehaviour
 
 	private void Start()
 	{
-		screenH = (float)Screen.height;
-		screenW = (float)Screen.width;
+		screenH = Screen.height;
+		screenW = Screen.width;
 		tFade = (Resources.Load("RenbeDor/Sprites/Common/fade", typeof(Texture2D)) as Texture2D);
 		tClose = (Resources.Load("RenbeDor/Sprites/Topup/button_exit", typeof(Texture2D)) as Texture2D);
 		tCloseSize = Mathf.Min(new float[]
@@ -62,8 +62,8 @@ public class PanelFullAds : MonoBehaviour
 		// The image keeps its aspect ratio inside 90% of the screen.
 		float scale = Mathf.Min(new float[]
 		{
-			screenW * 0.9f / (float)tImage.width,
-			screenH * 0.9f / (float)tImage.height
+			screenW * 0.9f / tImage.width,
+			screenH * 0.9f / tImage.height
 		});
 		rectImage = new Rect((screenW - tImage.width * scale) / 2f, (screenH - tImage.height * scale) / 2f, tImage.width * scale, tImage.height * scale);
 		rectClose = new Rect(rectImage.x + rectImage.width - tCloseSize * 2f / 3f, rectImage.y - tCloseSize / 3f, tCloseSize, tCloseSize);

@@ -55,8 +55,8 @@ public class PanelPopupMessage : MonoBehaviour
 
 	private void Start()
 	{
-		screenH = (float)Screen.height;
-		screenW = (float)Screen.width;
+		screenH = Screen.height;
+		screenW = Screen.width;
 		tFade = (Resources.Load("RenbeDor/Sprites/Common/fade", typeof(Texture2D)) as Texture2D);
 		tBg = (Resources.Load("RenbeDor/Sprites/Topup/bg", typeof(Texture2D)) as Texture2D);
 		tClose = (Resources.Load("RenbeDor/Sprites/Topup/button_exit", typeof(Texture2D)) as Texture2D);

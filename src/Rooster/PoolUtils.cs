@@ -14,28 +14,22 @@ namespace Rooster
 
         public static T Spawn<T>(Transform transform, Vector3 position, Quaternion rotation) where T : Component
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
-            T t = _transform.GetComponent<T>();
-            return t;
+            return PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation).GetComponent<T>();
         }
 
         public static T Spawn<T>(string prefabName, Vector3 position, Quaternion rotation) where T : Component
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
-            T t = _transform.GetComponent<T>();
-            return t;
+            return PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation).GetComponent<T>();
         }
 
         public static Transform Spawn(string prefabName, Vector3 position, Quaternion rotation)
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
-            return _transform;
+            return PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
         }
 
         public static Transform Spawn(Transform transform, Vector3 position, Quaternion rotation)
         {
-            Transform _transform = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
-            return _transform;
+            return PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
         }
 
         /// <summary>
